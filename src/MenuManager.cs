@@ -76,12 +76,12 @@ namespace Ocean
             switch (language)
             {
                 case SystemLanguage.Russian:
-                    idLang = 0;
-                    break;
-                case SystemLanguage.English:
                     idLang = 1;
                     break;
-                // Any language other than English falls back to index 0.
+                case SystemLanguage.English:
+                    idLang = 0;
+                    break;
+                // Any language other than Russian falls back to index 0, English.
                 default:
                     idLang = 0;
                     break;
@@ -183,6 +183,8 @@ namespace Ocean
         public void DeletePrefs()
         {
             PlayerPrefs.DeleteAll();
+            maxSlot = 0;
+            UpdUI();
         }
 
         public void StartGame(int slot)

@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using Ocean.Example;
+using UnityEngine;
+
+namespace Ocean.Tests
+{
+    /// <summary>Each test starts from its own saves file on an English machine.</summary>
+    public abstract class World
+    {
+        protected World()
+        {
+            Environment.SetEnvironmentVariable("OCEAN_PREFS", Path.GetTempFileName());
+            Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+            PlayerPrefs.Reload();
+        }
+
+        protected static void Do(params string[] commands)
+        {
+            foreach (string c in commands) Host.Do(c);
+        }
+
+        /// <summary>Writes what the output of the commands printed.</summary>
+        protected static string Printed(params string[] commands)
+        {
+            TextWriter old = Console.Out;
+            var sw = new StringWriter();
+            Console.SetOut(sw);
+            try { Do(commands); }
+            finally { Console.SetOut(old); }
+            return sw.ToString();
+        }
+
+        protected static void Saves(int count)
+        {
+            PlayerPrefs.SetInt("maxSlot", count);
+            for (int i = 1; i <= count; i++) PlayerPrefs.SetString("date" + i, "26-12-0" + i);
+        }
+    }
+}
