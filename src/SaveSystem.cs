@@ -104,7 +104,7 @@ namespace Ocean
             int i1 = 0;
 
             i1 = GameManager.Instance.inventory.inventoryCells.Count; //Количество ячеек инвентаря
-            PlayerPrefs.SetInt("countCells", i1);
+            PlayerPrefs.SetInt("countCells" + slot, i1);
 
             //В цикле пробегаемся по всем ячейкам и сохроняем количествои и тип предметов
             foreach (InventoryCell cell in GameManager.Instance.inventory.inventoryCells
@@ -121,7 +121,7 @@ namespace Ocean
 
             #region save missions
 
-            PlayerPrefs.SetInt("mis", GameManager.Instance.missions.curMissinon); //Сохраняем номер текущего задания
+            PlayerPrefs.SetInt("mis" + slot, GameManager.Instance.missions.curMissinon); //Сохраняем номер текущего задания
 
             #endregion
         }
@@ -193,7 +193,7 @@ namespace Ocean
             int count = 0;
             ItemType type1 = ItemType.EMPTY;
 
-            int countCells = PlayerPrefs.GetInt("countCells", 0);
+            int countCells = PlayerPrefs.GetInt("countCells" + slot, 0);
             for (int i = 0; i < countCells; i++)
             {
                 count = PlayerPrefs.GetInt("countItem" + slot + i);
@@ -206,7 +206,7 @@ namespace Ocean
             #region load missions
 
             //Получаем номер текущего задания
-            GameManager.Instance.missions.curMissinon = (PlayerPrefs.GetInt("mis", 0));
+            GameManager.Instance.missions.curMissinon = (PlayerPrefs.GetInt("mis" + slot, 0));
 
             #endregion
         }

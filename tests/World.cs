@@ -31,6 +31,15 @@ namespace Ocean.Tests
             return sw.ToString();
         }
 
+        protected static void NewGame()
+        {
+            Host.Start();
+            Do("click NewGame", "wait 1");
+        }
+
+        protected static Inventory Backpack { get { return GameManager.Instance.inventory; } }
+        protected static Player Player { get { return GameManager.Instance.player; } }
+
         protected static void Saves(int count)
         {
             PlayerPrefs.SetInt("maxSlot", count);
