@@ -90,10 +90,10 @@ namespace Ocean.Example
             GameObject floor = im.GetItemInfoByType(ItemType.FLOOR_WOOD).prefab;
             for (int i = 0; i < 4; i++)
                 UnityEngine.Object.Instantiate(floor, new Vector3(i % 2 * 2 - 1, 0, i / 2 * 2 - 1), Quaternion.identity, gm.raft);
-            GameObject loose = Obj("Stone", gm.raft, 0, 0.5f, 0);
+            GameObject loose = Obj("Wood", gm.raft, 0, 0.5f, 0);
             Sphere(loose, 0.3f, 11, "Item");
             Item looseItem = loose.AddComponent<Item>();
-            looseItem.itemType = ItemType.STONE;
+            looseItem.itemType = ItemType.WOOD;
             looseItem.health = 10;
             looseItem.canPickup = true;
 
@@ -116,7 +116,7 @@ namespace Ocean.Example
             player.anim = pGo.AddComponent<Animator>();
             player.impact = new AudioClip("impact");
             player.whoosh = new AudioClip("whoosh");
-            Transform cam = Obj("Camera", pGo.transform, 0, 0.5f, 0).transform;
+            Transform cam = player.cam = Obj("Camera", pGo.transform, 0, 0.5f, 0).transform;
             WeaponController wc = player.weaponController = pGo.AddComponent<WeaponController>();
             wc.weaponsPrefab = new GameObject[8];
             for (int i = 0; i < 8; i++)
@@ -149,7 +149,7 @@ namespace Ocean.Example
             shark.anim = sharkGo.AddComponent<Animator>();
             shark.pointCheck = Obj("PointCheck", sharkGo.transform, 0, 0, 1).transform;
             shark.speed = 2;
-            shark.force = 10;
+            shark.force = 5;
             shark.maxHp = 50;
             sm.shark = sharkGo;
 
@@ -188,11 +188,11 @@ namespace Ocean.Example
             Btn("Shop", g, "Shop", ui.OpenShop);
             Btn("RewardHp", g, "Health", () => ui.OpenRewardPanel(0));
             Btn("RewardFood", g, "Food", () => ui.OpenRewardPanel(1));
-            ui.imgAction = Img("Action", Btn("Attack", g, "Attack", null).transform, null);
-            ui.btnHook = Btn("Hook", g, "Hook", null).gameObject;
-            ui.btnPickup = Btn("Pickup", g, "Pick up", null).gameObject;
+            ui.imgAction = Img("Action", Btn("Attack", g, "Attack", player.Attack).transform, null);
+            ui.btnHook = Btn("Hook", g, "Hook", player.Hook).gameObject;
+            ui.btnPickup = Btn("Pickup", g, "Pick up", player.Pickup).gameObject;
             ui.btnPickup.SetActive(false);
-            ui.buildBtn = Btn("Build", g, "Build", null).gameObject;
+            ui.buildBtn = Btn("Build", g, "Build", player.Build).gameObject;
             ui.buildBtn.SetActive(false);
             MissionController mc = gm.missions = Obj("Missions", null).AddComponent<MissionController>();
             mc.misPanel = Obj("Mission", g);

@@ -114,6 +114,7 @@ namespace Ocean
                 }
             }
             inventory.AddItem(selected.result, 1);
+            GameManager.Instance.missions.SetMission(2);
             UIManager.Instance.cellCraft.GetChild(selectedId).GetChild(1).GetComponent<Text>().text = inventory.GetItemCount(selected.result).ToString();
             SelectRecipe(selectedId, 0);
         }

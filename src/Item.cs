@@ -101,12 +101,10 @@ namespace Ocean {
             Destroy(gameObject);
         }
 
-        public void Pickup()
+        public void Pickup()                                                        //подобрать предмет в инвентарь
         {
-
-
-
-
+            GameManager.Instance.inventory.AddItem(itemType, 1);
+            Destroy(gameObject);
         }
 
         /// <summary>

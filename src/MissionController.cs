@@ -46,7 +46,11 @@ namespace Ocean
             if (this.curMissinon == id)
             {
                 this.curMissinon++;
-                this.ClosePanel();
+                // At 5 there is no next mission to slide in; the panel only hides.
+                if (this.curMissinon < 5)
+                {
+                    this.ClosePanel();
+                }
             }
             if (this.curMissinon == 5)
             {

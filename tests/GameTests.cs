@@ -255,7 +255,7 @@ namespace Ocean.Tests
                 Assert.InRange(r, 4f, 15f);
             }
             Item tile = SharkManager.Instance.CheckRaft().GetComponent<Item>();
-            Do("wait 30");
+            Do("wait 45");
             Assert.True(tile == null);
             Assert.NotNull(SharkManager.Instance.CheckRaft().GetComponent<Item>());
             Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Item>().Count(i => i.itemType == ItemType.FLOOR_WOOD));
