@@ -98,7 +98,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
