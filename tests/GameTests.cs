@@ -8,8 +8,6 @@ namespace Ocean.Tests
 {
     public class GameTests : World
     {
-        static string MissionText { get { return GameManager.Instance.missions.misPanel.GetComponentInChildren<UnityEngine.UI.Text>().text; } }
-
         [Fact]
         public void ANewGameStartsFullAndEmptyAndContinuingRestoresTheSlot()
         {

@@ -84,7 +84,7 @@ namespace Ocean.Tests
             Assert.Contains("Slot/Label: \"Continue\"", screen);
             Do("click LangPanel/Previous", "click LangPanel/Next", "click LangPanel/Close", "click NewGame", "wait 1");
             Assert.Contains("Game/Backpack/Label: \"Backpack\"", Host.Show());
-            Assert.Equal("Catch floating debris with the hook", GameManager.Instance.missions.misPanel.GetComponentInChildren<UnityEngine.UI.Text>().text);
+            Assert.Equal("Catch floating debris with the hook", MissionText);
         }
 
         [Fact]

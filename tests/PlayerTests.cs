@@ -7,8 +7,6 @@ namespace Ocean.Tests
 {
     public class PlayerTests : World
     {
-        static string MissionText { get { return GameManager.Instance.missions.misPanel.GetComponentInChildren<UnityEngine.UI.Text>().text; } }
-
         static void Aim(Vector3 target)
         {
             Player.cam.rotation = Quaternion.LookRotation(target - Player.cam.position);

@@ -39,6 +39,7 @@ namespace Ocean.Tests
 
         protected static Inventory Backpack { get { return GameManager.Instance.inventory; } }
         protected static Player Player { get { return GameManager.Instance.player; } }
+        protected static string MissionText { get { return GameManager.Instance.missions.misPanel.GetComponentInChildren<UnityEngine.UI.Text>().text; } }
 
         protected static void Saves(int count)
         {
