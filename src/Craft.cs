@@ -41,6 +41,7 @@ namespace Ocean
             {
                 tabs[i].enabled = i == id;
             }
+            ResetSelect();
         }
 
         /// <summary>

@@ -174,7 +174,10 @@ namespace Ocean.Tests
             Assert.DoesNotContain("CraftButton", screen);
             GameManager.Instance.AddCraft(ItemType.WORKBENCH);
             Do("click CraftPanel/Tools");
-            Assert.Contains("CraftCells/Cell (3)/Icon: <lance_iron>", Host.Show());
+            screen = Host.Show();
+            Assert.Contains("CraftCells/Cell (3)/Icon: <lance_iron>", screen);
+            Assert.Contains("CraftPanel/Name: \"\"", screen);
+            Assert.DoesNotContain("CraftCells/Cell (0)/Outline", screen);
         }
 
         [Fact]
