@@ -157,7 +157,7 @@ namespace Ocean.Example
             craft.tools = new[] { R(0, ItemType.LANCE_WOOD, 3, ItemType.BOARD), R(0, ItemType.KIANKA, 2, ItemType.BOARD, 1, ItemType.STONE),
                 R(RecipeType.WORKBENCH, ItemType.HOOK, 2, ItemType.BOARD, 1, ItemType.IRON), R(RecipeType.WORKBENCH, ItemType.LANCE_IRON, 2, ItemType.BOARD, 2, ItemType.BAR_IRON) };
             craft.build = new[] { R(0, ItemType.FLOOR_WOOD, 2, ItemType.BOARD), R(0, ItemType.WALL_WOOD, 3, ItemType.BOARD), R(0, ItemType.WORKBENCH, 4, ItemType.BOARD, 2, ItemType.STONE),
-                R(0, ItemType.CAMPFIRE, 2, ItemType.BOARD, 3, ItemType.STONE), R(RecipeType.WORKBENCH, ItemType.FURNACE, 6, ItemType.STONE), R(RecipeType.WORKBENCH, ItemType.STAIRS_WOOD, 3, ItemType.BOARD) };
+                R(0, ItemType.CAMPFIRE, 3, ItemType.BOARD), R(RecipeType.WORKBENCH, ItemType.FURNACE, 6, ItemType.STONE), R(RecipeType.WORKBENCH, ItemType.STAIRS_WOOD, 3, ItemType.BOARD) };
             craft.items = new[] { R(0, ItemType.BOARD, 1, ItemType.WOOD), R(RecipeType.FURNACE, ItemType.BAR_IRON, 1, ItemType.IRON, 1, ItemType.COAL), R(RecipeType.WORKBENCH, ItemType.PAPER, 2, ItemType.WOOD) };
             craft.food = new[] { R(RecipeType.CAMPFIRE, ItemType.MEAT_FRIED, 1, ItemType.MEAT), R(RecipeType.CAMPFIRE, ItemType.FISH_FRIED, 1, ItemType.FISH),
                 R(RecipeType.CAMPFIRE, ItemType.SOUP_HERB, 2, ItemType.HERB, 1, ItemType.BOTTLE_WATER) };
