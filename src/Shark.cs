@@ -323,7 +323,11 @@ namespace Ocean
             }
             anim.SetTrigger("attack");
             yield return new WaitForSeconds(delay / 2f);
-            raft.GetComponent<Item>().AttackShark(force);
+            // Another shark's bite can destroy the part during the wait.
+            if (raft != null)
+            {
+                raft.GetComponent<Item>().AttackShark(force);
+            }
             yield return new WaitForSeconds(delay / 2f);
             isReady = true;
         }

@@ -93,7 +93,7 @@ namespace Ocean
         /// <summary>
         /// Fills the grid with craftable tools, packed from cell 0 so recipes[k] matches cell k.
         /// Example: if tools 0 and 2 pass CheckCraft and tool 1 does not, cell 1 is blanked at i=1,
-        /// then refilled with tool 2 at i=2.
+        /// then refilled with tool 2 at i=2, and cell 2 stays blank.
         /// </summary>
         public void InitTools()
         {
@@ -108,6 +108,8 @@ namespace Ocean
                 // entries for which CheckCraft returns more than zero are shown.
                 if (this.craftPad.tools.Length > i && GameManager.Instance.CheckCraft(this.craftPad.tools[i].type) > 0)
                 {
+                    // Cell i is blanked here too, as no later entry may refill it.
+                    this.EmptyCell(gameObject);
                     gameObject = this.cellCraft.transform.GetChild(num).gameObject;
                     gameObject.transform.GetChild(0).gameObject.SetActive(true);
                     gameObject.transform.GetChild(1).gameObject.SetActive(true);
@@ -144,6 +146,7 @@ namespace Ocean
                 GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.build.Length > i && GameManager.Instance.CheckCraft(this.craftPad.build[i].type) > 0)
                 {
+                    this.EmptyCell(gameObject);
                     gameObject = this.cellCraft.transform.GetChild(num).gameObject;
                     gameObject.transform.GetChild(0).gameObject.SetActive(true);
                     gameObject.transform.GetChild(1).gameObject.SetActive(true);
@@ -178,6 +181,7 @@ namespace Ocean
                 GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.items.Length > i && GameManager.Instance.CheckCraft(this.craftPad.items[i].type) > 0)
                 {
+                    this.EmptyCell(gameObject);
                     gameObject = this.cellCraft.transform.GetChild(num).gameObject;
                     gameObject.transform.GetChild(0).gameObject.SetActive(true);
                     gameObject.transform.GetChild(1).gameObject.SetActive(true);
@@ -212,6 +216,7 @@ namespace Ocean
                 GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.food.Length > i && GameManager.Instance.CheckCraft(this.craftPad.food[i].type) > 0)
                 {
+                    this.EmptyCell(gameObject);
                     gameObject = this.cellCraft.transform.GetChild(num).gameObject;
                     gameObject.transform.GetChild(0).gameObject.SetActive(true);
                     gameObject.transform.GetChild(1).gameObject.SetActive(true);

@@ -178,6 +178,8 @@ namespace Ocean.Tests
             Assert.Contains("CraftCells/Cell (3)/Icon: <lance_iron>", screen);
             Assert.Contains("CraftPanel/Name: \"\"", screen);
             Assert.DoesNotContain("CraftCells/Cell (0)/Outline", screen);
+            Do("click CraftPanel/Items");
+            Assert.DoesNotContain("CraftCells/Cell (2)/Icon", Host.Show());
         }
 
         [Fact]
