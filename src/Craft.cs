@@ -72,7 +72,7 @@ namespace Ocean
             btnCraft.SetActive(canCraft);
         }
 
-        public void SelectRecipe2(ItemType item, int id)
+        public void SelectRecipe(ItemType item, int id)
         {
             for (int i = 0; i < recipes.Length; i++)
             {

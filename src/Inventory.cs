@@ -47,7 +47,7 @@ public class Inventory : MonoBehaviour
     /// The id is 1-based, so id 1 selects cell 0. The selection is cleared and the old outline
     /// hidden first, so an id past the end leaves nothing selected.
     /// </summary>
-    public void Test34(int id)         //метод выбора предмета в инвентаре
+    public void SelectItem(int id)         //метод выбора предмета в инвентаре
         {
         selectedItem = ItemType.EMPTY;
         UIManager.Instance.HideCellOutline(oldId);

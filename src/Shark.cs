@@ -105,7 +105,7 @@ namespace Ocean
             }
             else
             {
-                Moving();
+                MoveToRaft();
             }
             CheckAnim();
         }
@@ -141,7 +141,7 @@ namespace Ocean
             {
                 Instantiate(diePrefab, transform.position, transform.rotation);
             }
-            SharkManager.Instance.Test();
+            SharkManager.Instance.Respawn();
             GameManager.Instance.inventory.AddItem(ItemType.MEAT, 1);
             Destroy(gameObject);
         }
@@ -150,7 +150,7 @@ namespace Ocean
         /// Raft-attack mode. Once timerAttack rises above 0, about 60 seconds after the attack
         /// began, the flag is cleared and the next step goes back to patrol.
         /// </summary>
-        private void Moving()
+        private void MoveToRaft()
         {
             if (timerAttack > 0)
             {
@@ -205,7 +205,7 @@ namespace Ocean
             // the 1.5 unit radius advances only one point per visit.
             if (Vector3.Distance(transform.position, actualPoint.position) < 1.5f && isReadyPoint)
             {
-                StartCoroutine(Carut());
+                StartCoroutine(NextPointCor());
             }
             LookTarget(actualPoint.position);
 
@@ -227,7 +227,7 @@ namespace Ocean
         /// <summary>
         /// Steps to the next patrol point, wrapping at both ends, in the direction fixed at Start.
         /// </summary>
-        private void RaftS()
+        private void NextPoint()
         {
             if (isRight)
             {
@@ -332,10 +332,10 @@ namespace Ocean
             isReady = true;
         }
 
-        private IEnumerator Carut()
+        private IEnumerator NextPointCor()
         {
             isReadyPoint = false;
-            RaftS();
+            NextPoint();
             yield return new WaitForSeconds(delay * 3);
             isReadyPoint = true;
         }

@@ -75,7 +75,7 @@ public class SharkManager : MonoBehaviour
     /// Spawns one replacement shark 60 seconds after a death, at a random start point that may be
     /// occupied.
     /// </summary>
-    public void Test()
+    public void Respawn()
     {
         StartCoroutine(SharkDelay());
     }

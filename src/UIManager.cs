@@ -49,8 +49,8 @@ namespace Ocean
                 Button component = gameObject.GetComponent<Button>();
                 component.onClick.AddListener(delegate ()
                 {
-                    // Test34 receives a one-based index: slot 0 passes 1.
-                    this.TestAction(id + 1);
+                    // SelectItem receives a one-based index: slot 0 passes 1.
+                    this.SelectItem(id + 1);
                 });
             }
             // Sized from childCount, not maxCells, so any slots already under cellPad in the scene
@@ -266,9 +266,9 @@ namespace Ocean
             }
         }
 
-        private void TestAction(int id)
+        private void SelectItem(int id)
         {
-            this.inventrory.Test34(id);
+            this.inventrory.SelectItem(id);
         }
 
         private void ResetSelect()
@@ -278,7 +278,7 @@ namespace Ocean
 
         private void Action(ItemType item, int id)
         {
-            this.craftPad.SelectRecipe2(item, id);
+            this.craftPad.SelectRecipe(item, id);
         }
 
         public void CraftAction(int id, int _group)
