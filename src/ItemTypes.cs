@@ -1,8 +1,8 @@
 namespace Ocean
 {
     /// <summary>
-    /// Values are implicit ordinals. WaterItem relies on GOLD..HERB being 63..69, so inserting or
-    /// reordering entries changes crate loot.
+    /// Values are implicit ordinals. WaterItem draws crate loot from GOLD up to TABLE, so inserting
+    /// or reordering entries changes crate loot.
     /// </summary>
     public enum ItemType
     {

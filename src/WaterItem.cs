@@ -36,8 +36,8 @@ namespace Ocean
             this.itemTypes = new ItemType[UnityEngine.Random.Range(1, 5)];
             for (int i = 0; i < this.itemTypes.Length; i++)
             {
-                // 63..69 covers GOLD through HERB in ItemType; TABLE (70) is excluded.
-                this.itemTypes[i] = (ItemType)UnityEngine.Random.Range(63, 70);
+                // GOLD through HERB in ItemType; TABLE is excluded.
+                this.itemTypes[i] = (ItemType)UnityEngine.Random.Range((int)ItemType.GOLD, (int)ItemType.TABLE);
             }
         }
 
