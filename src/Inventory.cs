@@ -27,12 +27,12 @@ public class Inventory : MonoBehaviour
 
         UIManager.Instance.MessageItem(itemType,_count);
 
-        foreach(InventoryCell o in inventoryCells)
+        foreach(InventoryCell cell in inventoryCells)
         {
-            if (o.itemType == itemType) ////если уже есть такой предмет его нужно добавить
+            if (cell.itemType == itemType) ////если уже есть такой предмет его нужно добавить
             {
 
-                  o.Add(_count);
+                  cell.Add(_count);
                 return;
             
             }
@@ -248,7 +248,7 @@ public class Inventory : MonoBehaviour
      /// </summary>
      public void RemoveItem(ItemType itemType)
      {
-        int indexN = -1;
+        int index = -1;
 
         // The loop does not stop at the first match, so the last matching cell wins. Because
         // AddItem keeps types unique, there is only one match.
@@ -257,7 +257,7 @@ public class Inventory : MonoBehaviour
             if (inventoryCells[i].itemType == itemType)
             {
 
-                indexN = i;
+                index = i;
 
 
 
@@ -265,12 +265,12 @@ public class Inventory : MonoBehaviour
 
         }
 
-        if (indexN != -1)
+        if (index != -1)
         {
-            inventoryCells[indexN].Remove();
-            if (inventoryCells[indexN].count == 0)
+            inventoryCells[index].Remove();
+            if (inventoryCells[index].count == 0)
             {
-                inventoryCells.RemoveAt(indexN);
+                inventoryCells.RemoveAt(index);
 
             }
         }
@@ -291,7 +291,7 @@ public class Inventory : MonoBehaviour
         /// </summary>
         public int GetItemCount(ItemType itemType)      //меод для крафта, если не хватает для крафта, если хватает, кнопка доступна
     {
-        int o = 0;
+        int count = 0;
         
         foreach (InventoryCell i in inventoryCells)
         {
@@ -299,7 +299,7 @@ public class Inventory : MonoBehaviour
             
             if (i.itemType == itemType)
             {
-                o = i.count;
+                count = i.count;
                 break;
             }
 
@@ -307,7 +307,7 @@ public class Inventory : MonoBehaviour
         }
         
     
-        return o;       
+        return count;       
     }
 
 }

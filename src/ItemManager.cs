@@ -34,21 +34,21 @@ public class ItemManager : MonoBehaviour
         public ItemInfo GetItemInfoByType(ItemType itemType)
         {
         
-        ItemInfo o = null;
+        ItemInfo info = null;
 
         foreach(ItemInfo i in itemsInfo)
         {
 
             if (i.itemType == itemType)
             {
-                o = i;
+                info = i;
                 break;       
             }
 
 
         }
         
-        return o;
+        return info;
         }
 }
 

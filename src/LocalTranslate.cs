@@ -25,7 +25,7 @@ public class LocalTranslate : MonoBehaviour
         public void Translate()
         {
 
-            text.text = Localization.Instance.Translate(str).ToString();
+            text.text = Localization.Instance.Translate(str);
         }
 
 

@@ -51,7 +51,7 @@ public class Localization : MonoBehaviour
     /// </summary>
     public string Translate(string key)
     {
-        return dictionary[key].GetValue(langID).ToString();     
+        return dictionary[key][langID];     
     }
     public void SoundFX()
     {

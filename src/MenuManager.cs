@@ -160,20 +160,20 @@ namespace Ocean
                     // Raft positions are packed: the id-th surviving save goes on the id-th point,
                     // so deleted slots leave no gaps. There must be at least as many points as
                     // live saves or the index overruns.
-                    GameObject temp = Instantiate(raft, pointsRaft[id].transform.position, Quaternion.identity, pointsRaft[id].transform);
+                    GameObject newRaft = Instantiate(raft, pointsRaft[id].transform.position, Quaternion.identity, pointsRaft[id].transform);
 
                     // Dates are stored under one-based keys while deletion flags use the
                     // zero-based index.
                     string date = PlayerPrefs.GetString("date" + (i + 1), "2018");
-                    Transform slot = temp.transform.GetChild(0).GetChild(0);
+                    Transform slot = newRaft.transform.GetChild(0).GetChild(0);
                     slot.GetChild(2).GetComponent<Text>().text = date;
 
                     // Copy the loop index so each listener captures its own slot number rather
                     // than the final value of i.
-                    int y = i;
-                    slot.GetComponent<Button>().onClick.AddListener(() => StartGame(y));
+                    int slotId = i;
+                    slot.GetComponent<Button>().onClick.AddListener(() => StartGame(slotId));
 
-                    slot.GetChild(0).GetComponent<Button>().onClick.AddListener(() => DeleteSlot(y));
+                    slot.GetChild(0).GetComponent<Button>().onClick.AddListener(() => DeleteSlot(slotId));
 
                     id++;
                 }

@@ -35,7 +35,6 @@ namespace Ocean
             {
                 this.ClosePanel();
             }
-            yield break;
         }
 
         /// <summary>
@@ -88,7 +87,6 @@ namespace Ocean
                 "easetype",
                 iTween.EaseType.easeOutSine
             }));
-            yield break;
         }
 
         public List<Mission> mission;

@@ -101,10 +101,8 @@ namespace Ocean
             #region save inventory
 
             int count = 0; //Номер ячейки
-            int i1 = 0;
 
-            i1 = GameManager.Instance.inventory.inventoryCells.Count; //Количество ячеек инвентаря
-            PlayerPrefs.SetInt("countCells" + slot, i1);
+            PlayerPrefs.SetInt("countCells" + slot, GameManager.Instance.inventory.inventoryCells.Count); //Количество ячеек инвентаря
 
             //В цикле пробегаемся по всем ячейкам и сохроняем количествои и тип предметов
             foreach (InventoryCell cell in GameManager.Instance.inventory.inventoryCells
@@ -191,14 +189,14 @@ namespace Ocean
             #region load inventory
 
             int count = 0;
-            ItemType type1 = ItemType.EMPTY;
+            ItemType itemType = ItemType.EMPTY;
 
             int countCells = PlayerPrefs.GetInt("countCells" + slot, 0);
             for (int i = 0; i < countCells; i++)
             {
                 count = PlayerPrefs.GetInt("countItem" + slot + i);
-                type1 = (ItemType)PlayerPrefs.GetInt("typeItem" + slot + i);
-                GameManager.Instance.inventory.AddItem(type1, count);
+                itemType = (ItemType)PlayerPrefs.GetInt("typeItem" + slot + i);
+                GameManager.Instance.inventory.AddItem(itemType, count);
             }
 
             #endregion
@@ -206,7 +204,7 @@ namespace Ocean
             #region load missions
 
             //Получаем номер текущего задания
-            GameManager.Instance.missions.curMissinon = (PlayerPrefs.GetInt("mis" + slot, 0));
+            GameManager.Instance.missions.curMissinon = PlayerPrefs.GetInt("mis" + slot, 0);
 
             #endregion
         }
@@ -221,7 +219,7 @@ namespace Ocean
             objType.Add(type);
             objPos.Add(pos);
             // The quaternion is kept as Euler angles so it can be saved as three floats.
-            objRot.Add(new Vector3(rot.eulerAngles.x, rot.eulerAngles.y, rot.eulerAngles.z));
+            objRot.Add(rot.eulerAngles);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Ocean
         private void Start()
         {
             this.btn = base.GetComponent<Button>();
-            this.btn.onClick.AddListener(new UnityEngine.Events.UnityAction(SoundPlay));
+            this.btn.onClick.AddListener(SoundPlay);
         }
 
         private void SoundPlay()

@@ -186,8 +186,8 @@ namespace Ocean
         {
             // Speed in units per second since the last physics step; above 0.4 the swim animation
             // plays.
-            float scale = (oldPos - transform.position).magnitude / Time.fixedDeltaTime;
-            if (scale > 0.4f)
+            float moveSpeed = (oldPos - transform.position).magnitude / Time.fixedDeltaTime;
+            if (moveSpeed > 0.4f)
             {
                 anim.SetBool("swim", true);
             }
@@ -279,8 +279,7 @@ namespace Ocean
             if (isRaft && !isAttack)
             {
                 Vector3 euler = transform.rotation.eulerAngles + Vector3.up * Time.fixedDeltaTime * speedRot;
-                Quaternion quaternion = Quaternion.Euler(euler);
-                rb.MoveRotation(quaternion);
+                rb.MoveRotation(Quaternion.Euler(euler));
                 timerTurn = 2;
             }
             else
@@ -290,7 +289,7 @@ namespace Ocean
                 {
                     // Slerp by fixedDeltaTime turns only a small part of the way each step, so the
                     // turn is gradual.
-                    rb.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((target - transform.position)), Time.fixedDeltaTime);
+                    rb.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target - transform.position), Time.fixedDeltaTime);
                 }
             }
             // Pitch and roll are cleared so the shark stays level and only yaws.

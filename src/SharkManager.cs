@@ -31,19 +31,19 @@ public class SharkManager : MonoBehaviour
 
     private void Start()
     {
-        List<Transform> poins = new List<Transform>();
+        List<Transform> freePoints = new List<Transform>();
         foreach (var item in startPoints)
         {
-            poins.Add(item);
+            freePoints.Add(item);
         }
         GameObject go = new GameObject("Sharks");
         // Each start point is removed once used, so no two sharks spawn at the same spot;
         // countSharks must not exceed startPoints.Count or the index range fails.
         for (int i = 0; i < countSharks; i++)
         {
-            var rnd = Random.Range(0, poins.Count);
-            Instantiate(shark, poins[rnd].position, Quaternion.identity, transform);
-            poins.RemoveAt(rnd);
+            var rnd = Random.Range(0, freePoints.Count);
+            Instantiate(shark, freePoints[rnd].position, Quaternion.identity, transform);
+            freePoints.RemoveAt(rnd);
         }
     }
 
@@ -54,16 +54,16 @@ public class SharkManager : MonoBehaviour
     public Transform CheckRaft()
     {
         Transform point = pointsRaft[0];
-        float dis = 0;
+        float maxDistance = 0;
         float distance = 0;
         foreach (var item in pointsRaft)
         {
             if (item != null)
             {
                 distance = Vector3.Distance(Vector3.zero, item.position);
-                if (dis < distance)
+                if (maxDistance < distance)
                 {
-                    dis = distance;
+                    maxDistance = distance;
                     point = item;
                 }
             }

@@ -41,13 +41,12 @@ namespace Ocean
             // Text and an outline Image as children 0, 1 and 2.
             for (int i = 0; i < this.maxCells; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.cellPrefab, this.cellPad.position, Quaternion.identity, this.cellPad.transform);
-                gameObject.name = "Cell (" + i.ToString() + ")";
+                GameObject cell = UnityEngine.Object.Instantiate<GameObject>(this.cellPrefab, this.cellPad.position, Quaternion.identity, this.cellPad.transform);
+                cell.name = "Cell (" + i.ToString() + ")";
                 // Copied per iteration because a C# for-loop variable is shared by every closure.
                 // Capturing i would pass the final value to all buttons.
                 int id = i;
-                Button component = gameObject.GetComponent<Button>();
-                component.onClick.AddListener(delegate ()
+                cell.GetComponent<Button>().onClick.AddListener(delegate ()
                 {
                     // SelectItem receives a one-based index: slot 0 passes 1.
                     this.SelectItem(id + 1);
@@ -73,8 +72,8 @@ namespace Ocean
             // ClearAll all call GetChild(0..27) and assume this count.
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.cellPrefab, this.cellCraft.position, Quaternion.identity, this.cellCraft.transform);
-                gameObject.name = "Cell (" + i.ToString() + ")";
+                GameObject cell = UnityEngine.Object.Instantiate<GameObject>(this.cellPrefab, this.cellCraft.position, Quaternion.identity, this.cellCraft.transform);
+                cell.name = "Cell (" + i.ToString() + ")";
             }
         }
 
@@ -103,23 +102,22 @@ namespace Ocean
             this.ClearAll();
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
+                GameObject cell = this.cellCraft.transform.GetChild(i).gameObject;
                 // The Length check stops the fixed 28-step loop reading past a shorter array. Only
                 // entries for which CheckCraft returns more than zero are shown.
                 if (this.craftPad.tools.Length > i && GameManager.Instance.CheckCraft(this.craftPad.tools[i].type) > 0)
                 {
                     // Cell i is blanked here too, as no later entry may refill it.
-                    this.EmptyCell(gameObject);
-                    gameObject = this.cellCraft.transform.GetChild(num).gameObject;
-                    gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                    gameObject.transform.GetChild(1).gameObject.SetActive(true);
+                    this.EmptyCell(cell);
+                    cell = this.cellCraft.transform.GetChild(num).gameObject;
+                    cell.transform.GetChild(0).gameObject.SetActive(true);
+                    cell.transform.GetChild(1).gameObject.SetActive(true);
                     this.craftPad.recipes[num] = this.craftPad.tools[i];
-                    gameObject.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
-                    gameObject.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
+                    cell.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
+                    cell.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
                     // Per-cell copy for the closure; num keeps changing after this.
                     int ids = num;
-                    Button component = gameObject.GetComponent<Button>();
-                    component.onClick.AddListener(delegate ()
+                    cell.GetComponent<Button>().onClick.AddListener(delegate ()
                     {
                         this.CraftAction(ids, 0);
                     });
@@ -127,7 +125,7 @@ namespace Ocean
                 }
                 else
                 {
-                    this.EmptyCell(gameObject);
+                    this.EmptyCell(cell);
                 }
             }
             // Tab indices: 0 tools, 1 builds, 2 items, 3 food.
@@ -143,19 +141,18 @@ namespace Ocean
             this.ClearAll();
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
+                GameObject cell = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.build.Length > i && GameManager.Instance.CheckCraft(this.craftPad.build[i].type) > 0)
                 {
-                    this.EmptyCell(gameObject);
-                    gameObject = this.cellCraft.transform.GetChild(num).gameObject;
-                    gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                    gameObject.transform.GetChild(1).gameObject.SetActive(true);
+                    this.EmptyCell(cell);
+                    cell = this.cellCraft.transform.GetChild(num).gameObject;
+                    cell.transform.GetChild(0).gameObject.SetActive(true);
+                    cell.transform.GetChild(1).gameObject.SetActive(true);
                     this.craftPad.recipes[num] = this.craftPad.build[i];
-                    gameObject.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
-                    gameObject.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
+                    cell.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
+                    cell.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
                     int ids = num;
-                    Button component = gameObject.GetComponent<Button>();
-                    component.onClick.AddListener(delegate ()
+                    cell.GetComponent<Button>().onClick.AddListener(delegate ()
                     {
                         this.CraftAction(ids, 0);
                     });
@@ -163,7 +160,7 @@ namespace Ocean
                 }
                 else
                 {
-                    this.EmptyCell(gameObject);
+                    this.EmptyCell(cell);
                 }
             }
             this.craftPad.SelectTab(1);
@@ -178,19 +175,18 @@ namespace Ocean
             this.ClearAll();
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
+                GameObject cell = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.items.Length > i && GameManager.Instance.CheckCraft(this.craftPad.items[i].type) > 0)
                 {
-                    this.EmptyCell(gameObject);
-                    gameObject = this.cellCraft.transform.GetChild(num).gameObject;
-                    gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                    gameObject.transform.GetChild(1).gameObject.SetActive(true);
+                    this.EmptyCell(cell);
+                    cell = this.cellCraft.transform.GetChild(num).gameObject;
+                    cell.transform.GetChild(0).gameObject.SetActive(true);
+                    cell.transform.GetChild(1).gameObject.SetActive(true);
                     this.craftPad.recipes[num] = this.craftPad.items[i];
-                    gameObject.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
-                    gameObject.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
+                    cell.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
+                    cell.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
                     int ids = num;
-                    Button component = gameObject.GetComponent<Button>();
-                    component.onClick.AddListener(delegate ()
+                    cell.GetComponent<Button>().onClick.AddListener(delegate ()
                     {
                         this.CraftAction(ids, 0);
                     });
@@ -198,7 +194,7 @@ namespace Ocean
                 }
                 else
                 {
-                    this.EmptyCell(gameObject);
+                    this.EmptyCell(cell);
                 }
             }
             this.craftPad.SelectTab(2);
@@ -213,19 +209,18 @@ namespace Ocean
             this.ClearAll();
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
+                GameObject cell = this.cellCraft.transform.GetChild(i).gameObject;
                 if (this.craftPad.food.Length > i && GameManager.Instance.CheckCraft(this.craftPad.food[i].type) > 0)
                 {
-                    this.EmptyCell(gameObject);
-                    gameObject = this.cellCraft.transform.GetChild(num).gameObject;
-                    gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                    gameObject.transform.GetChild(1).gameObject.SetActive(true);
+                    this.EmptyCell(cell);
+                    cell = this.cellCraft.transform.GetChild(num).gameObject;
+                    cell.transform.GetChild(0).gameObject.SetActive(true);
+                    cell.transform.GetChild(1).gameObject.SetActive(true);
                     this.craftPad.recipes[num] = this.craftPad.food[i];
-                    gameObject.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
-                    gameObject.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
+                    cell.transform.GetChild(0).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(this.craftPad.recipes[num].result).sprite;
+                    cell.transform.GetChild(1).GetComponent<Text>().text = this.inventrory.GetItemCount(this.craftPad.recipes[num].result).ToString();
                     int ids = num;
-                    Button component = gameObject.GetComponent<Button>();
-                    component.onClick.AddListener(delegate ()
+                    cell.GetComponent<Button>().onClick.AddListener(delegate ()
                     {
                         this.CraftAction(ids, 0);
                     });
@@ -233,7 +228,7 @@ namespace Ocean
                 }
                 else
                 {
-                    this.EmptyCell(gameObject);
+                    this.EmptyCell(cell);
                 }
             }
             this.craftPad.SelectTab(3);
@@ -246,8 +241,7 @@ namespace Ocean
         {
             _go.transform.GetChild(0).gameObject.SetActive(false);
             _go.transform.GetChild(1).gameObject.SetActive(false);
-            Button component = _go.GetComponent<Button>();
-            component.onClick.AddListener(delegate ()
+            _go.GetComponent<Button>().onClick.AddListener(delegate ()
             {
                 this.ResetSelect();
             });
@@ -261,8 +255,8 @@ namespace Ocean
         {
             for (int i = 0; i < 28; i++)
             {
-                GameObject gameObject = this.cellCraft.transform.GetChild(i).gameObject;
-                gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
+                GameObject cell = this.cellCraft.transform.GetChild(i).gameObject;
+                cell.GetComponent<Button>().onClick.RemoveAllListeners();
             }
         }
 
@@ -330,7 +324,7 @@ namespace Ocean
             // the fill but keep the first name.
             if (!this.isShowing)
             {
-                this.txtItem.text = ItemManager.Instance.GetItemInfoByType(item).name.ToString();
+                this.txtItem.text = ItemManager.Instance.GetItemInfoByType(item).name;
                 this.hpBack.gameObject.SetActive(true);
             }
             this.isShowing = true;
@@ -376,28 +370,24 @@ namespace Ocean
         public void ShowCellOutline(int _id)
         {
             // Child 2 of a slot is its selection outline.
-            Image component = this.cellPad.GetChild(_id).GetChild(2).GetComponent<Image>();
-            component.enabled = true;
+            this.cellPad.GetChild(_id).GetChild(2).GetComponent<Image>().enabled = true;
             this.btnDelete.SetActive(true);
         }
 
         public void HideCellOutline(int _id)
         {
-            Image component = this.cellPad.GetChild(_id).GetChild(2).GetComponent<Image>();
-            component.enabled = false;
+            this.cellPad.GetChild(_id).GetChild(2).GetComponent<Image>().enabled = false;
             this.DisabledUse();
         }
 
         public void ShowCellOutlineCraft(int _id)
         {
-            Image component = this.cellCraft.GetChild(_id).GetChild(2).GetComponent<Image>();
-            component.enabled = true;
+            this.cellCraft.GetChild(_id).GetChild(2).GetComponent<Image>().enabled = true;
         }
 
         public void HideCellOutlineCraft(int _id)
         {
-            Image component = this.cellCraft.GetChild(_id).GetChild(2).GetComponent<Image>();
-            component.enabled = false;
+            this.cellCraft.GetChild(_id).GetChild(2).GetComponent<Image>().enabled = false;
         }
 
         /// <summary>
@@ -438,7 +428,7 @@ namespace Ocean
             this.listMsg.Remove(msg);
             GameObject msgGo = UnityEngine.Object.Instantiate<GameObject>(this.msgPrefab, this.msgPanel.transform.position, Quaternion.identity, this.msgPanel.transform.GetChild(5).transform);
             msgGo.transform.position = this.msgPanel.transform.GetChild(this.curMsg).transform.position;
-            int idmg = this.curMsg;
+            int slot = this.curMsg;
             this.curMsg++;
             if (this.curMsg >= 5)
             {
@@ -452,14 +442,14 @@ namespace Ocean
             iTween.MoveTo(msgGo, iTween.Hash(new object[]
             {
                 "x",
-                pos.x + (float)(Screen.width / 4),
+                pos.x + Screen.width / 4,
                 "time",
                 0.6f,
                 "easetype",
                 iTween.EaseType.easeOutSine
             }));
             // Slot k stays out k × delay seconds. Slot 2 waits 2.8 s, slot 0 does not wait.
-            for (int i = 1; i <= idmg; i++)
+            for (int i = 1; i <= slot; i++)
             {
                 yield return new WaitForSeconds(this.delay);
             }
@@ -483,7 +473,6 @@ namespace Ocean
             // A 0.5 s gap before the queue may start the next message.
             yield return new WaitForSeconds(0.5f);
             this.isReady = true;
-            yield break;
         }
 
         /// <summary>
@@ -499,7 +488,7 @@ namespace Ocean
                 iTween.MoveTo(child.GetChild(i).gameObject, iTween.Hash(new object[]
                 {
                     "y",
-                    position.y + (float)(Screen.height / 12),
+                    position.y + Screen.height / 12,
                     "time",
                     0.6f,
                     "easetype",
@@ -547,22 +536,22 @@ namespace Ocean
         public void OpenRewardPanel(int x)
         {
             this.reward.enabled = true;
-            this.switchX = x;
+            this.rewardId = x;
         }
 
         public void RewardYes()
         {
             this.CloseRewardPanel();
-            Debug.Log(this.switchX);
+            Debug.Log(this.rewardId);
             // The reward is applied only when ADVRew returns true.
             if (Ads.Instance.ADVRew())
             {
-                if (this.switchX == 0)
+                if (this.rewardId == 0)
                 {
                     GameManager.Instance.player.hp = GameManager.Instance.player.maxHp;
                     return;
                 }
-                if (this.switchX == 1)
+                if (this.rewardId == 1)
                 {
                     GameManager.Instance.player.food = GameManager.Instance.player.maxFood;
                 }
@@ -768,7 +757,7 @@ namespace Ocean
         private bool isReady = true;
         private bool isShowing;
         private int curMsg = 0;
-        private int switchX;
+        private int rewardId;
         /// <summary>
         /// Seconds each message waits per slot index before sliding back.
         /// </summary>

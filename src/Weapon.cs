@@ -50,10 +50,10 @@ namespace Ocean
                 if (raycastHit.collider.tag == "Item")
                 {
                     // Looked up in the parent because the collider can sit on a child of the Item.
-                    Item componentInParent = raycastHit.collider.GetComponentInParent<Item>();
-                    if (componentInParent.canDamage)
+                    Item item = raycastHit.collider.GetComponentInParent<Item>();
+                    if (item.canDamage)
                     {
-                        componentInParent.Damage(this.force);
+                        item.Damage(this.force);
                     }
                     // Impact sound plays even when the item cannot be damaged.
                     this.SfxFire(GameManager.Instance.player.impact);
@@ -62,8 +62,8 @@ namespace Ocean
                 {
                     // Shark must be on the collider's own GameObject; there is no parent lookup
                     // here.
-                    Shark component = raycastHit.collider.GetComponent<Shark>();
-                    component.TakeDamage(this.force);
+                    Shark shark = raycastHit.collider.GetComponent<Shark>();
+                    shark.TakeDamage(this.force);
                     this.SfxFire(GameManager.Instance.player.impact);
                 }
                 else
@@ -78,7 +78,6 @@ namespace Ocean
             // Scaled time, so the cooldown pauses along with the game.
             yield return new WaitForSeconds(this.delayFire);
             this.isReadyFire = true;
-            yield break;
         }
 
         public void SetTarget(Vector3 tar)
@@ -97,7 +96,6 @@ namespace Ocean
             // Sound is delayed 0.5 s after the shot.
             yield return new WaitForSeconds(0.5f);
             this.fireSource.PlayOneShot(clip);
-            yield break;
         }
 
         private void Start()

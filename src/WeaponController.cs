@@ -12,10 +12,9 @@ namespace Ocean
         private void Awake()
         {
             this.weapons = new List<IWeapon>();
-            foreach (GameObject gameObject in this.weaponsPrefab)
+            foreach (GameObject prefab in this.weaponsPrefab)
             {
-                IWeapon component = gameObject.GetComponent<IWeapon>();
-                this.weapons.Add(component);
+                this.weapons.Add(prefab.GetComponent<IWeapon>());
             }
         }
 
