@@ -6,12 +6,12 @@ namespace Ocean
     public class Msg 
     {
 
-        public Msg(int c, ItemType item)
+        public Msg(int _count, ItemType item)
         {
-            count = c;
-            itemT = item;
+            count = _count;
+            itemType = item;
         }
         public int count;
-        public ItemType itemT;
+        public ItemType itemType;
     }
 }

@@ -435,7 +435,7 @@ namespace Ocean
                 this.isReady = false;
             }
             Vector3 pos = msgGo.transform.position;
-            msgGo.transform.GetChild(1).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(msg.itemT).sprite;
+            msgGo.transform.GetChild(1).GetComponent<Image>().sprite = ItemManager.Instance.GetItemInfoByType(msg.itemType).sprite;
             msgGo.transform.GetChild(0).GetComponent<Text>().text = msg.count.ToString();
             // Slides right by a quarter of the screen. The integer division truncates: width 1080
             // gives 270 px.
